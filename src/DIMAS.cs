@@ -69,6 +69,12 @@ public class DIMAS : MonoBehaviour
                 defTime = 0;
             }
         }
+        // The timers are frozen once the round is over, so the checks below must not run on
+        // their last values again.
+        if (isEnd == true || isTimeEnd == true)
+        {
+            return;
+        }
 
         // defTimeR is not cleared here, so it keeps its last rounded value until the defence timer
         // counts again.

@@ -67,6 +67,12 @@ public class KENETAScript : MonoBehaviour
             }
             defTimeR = Mathf.RoundToInt(defTime);
         }
+        // The timers are frozen once the round is over, so the checks below must not run on
+        // their last values again.
+        if (isEnd == true || isTimeEnd == true)
+        {
+            return;
+        }
 
         if (defTimeR >= ttd && currentPoint != 0 && Plant.FirstPotPos == true)
         {

@@ -69,6 +69,12 @@ public class Mokich : MonoBehaviour
             }
             defTimeR = Mathf.RoundToInt(defTime);
         }
+        // The timers are frozen once the round is over, so the checks below must not run on
+        // their last values again.
+        if (isEnd == true || isTimeEnd == true)
+        {
+            return;
+        }
 
         if (defTimeR >= ttd && currentPoint == 1 && cumera.IsLight == true)
         {

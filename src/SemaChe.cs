@@ -65,6 +65,12 @@ public class SemaChe : MonoBehaviour
             }
             defTimeR = Mathf.RoundToInt(defTime);
         }
+        // The timers are frozen once the round is over, so the checks below must not run on
+        // their last values again.
+        if (isEnd == true || isTimeEnd == true)
+        {
+            return;
+        }
 
         if (defTimeR >= ttd && currentPoint != 0 && Plant.SecondPotPos == true)
         {
