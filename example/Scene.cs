@@ -112,21 +112,21 @@ public class Scene
         potBox.isTrigger = true;
 
         // The four intruders, each standing at its point 0.
-        boris = Intruder<DIMAS>("boris", 4, 0, -20);
+        boris = Intruder<DIMAS>("boris", 0, -20);
         boris.ts = Points("boris", 4, 0, -20);
         boris.cumera = viewObject.transform;
         boris.Door = door;
         boris.TimeToDefend = 5;
-        fedya = Intruder<Mokich>("fedya", 3, 20, 1);
+        fedya = Intruder<Mokich>("fedya", 20, 1);
         fedya.ts = Points("fedya", 3, 20, 1);
         fedya.cumera = view;
         fedya.ttd = 3;
         fedya.gameObject.AddComponent<BoxCollider>().center = new Vector3(0, 1, 0);
-        gremlin = Intruder<KENETAScript>("gremlin", 2, 3, 9);
+        gremlin = Intruder<KENETAScript>("gremlin", 3, 9);
         gremlin.ts = Points("gremlin", 2, 3, 9).ConvertAll(t => t.gameObject);
         gremlin.Plant = plant;
         gremlin.ttd = 3;
-        clown = Intruder<SemaChe>("clown", 2, -3, 9);
+        clown = Intruder<SemaChe>("clown", -3, 9);
         clown.ts = Points("clown", 2, -3, 9).ConvertAll(t => t.gameObject);
         clown.Plant = plant;
         clown.ttd = 3;
@@ -193,7 +193,7 @@ public class Scene
         return points;
     }
 
-    T Intruder<T>(string name, int count, float x, float z) where T : MonoBehaviour, new()
+    T Intruder<T>(string name, float x, float z) where T : MonoBehaviour, new()
     {
         var o = Make(name, x, 0, z);
         o.AddComponent<AudioSource>();
