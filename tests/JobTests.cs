@@ -23,6 +23,15 @@ public abstract class SceneTests
         Loop.Release();
         Loop.Run(0.04f);
     }
+
+    /// <summary>After a kill the round's timers are frozen; a check that they meet must not kill again.</summary>
+    protected void AssertNoSecondKill(System.Action meetTimer)
+    {
+        scene.killer.text = "";
+        meetTimer();
+        Loop.Run(0.1f);
+        Assert.Equal("", scene.killer.text);
+    }
 }
 
 /// <summary>One test a job of shared/JOBS.md.</summary>
@@ -59,6 +68,7 @@ public class JobTests : SceneTests
         boris.DoorTime = 1;
         Loop.Run(1.1f);
         Assert.Equal("тебя убил Борис", scene.killer.text);
+        AssertNoSecondKill(() => boris.DoorTime = 1);
     }
 
     [Theory]
@@ -81,6 +91,7 @@ public class JobTests : SceneTests
         Assert.Equal("", scene.killer.text);
         PutPot(0, 0);
         Assert.Equal("тебя убил ГРЕМЛИН", scene.killer.text);
+        AssertNoSecondKill(() => intruder.DoorTime = 1);
     }
 
     [Fact]
@@ -102,6 +113,7 @@ public class JobTests : SceneTests
         fedya.MoveTime = 1;
         Loop.Run(1.1f);
         Assert.Equal("тебя убил Федя", scene.killer.text);
+        AssertNoSecondKill(() => fedya.MoveTime = 1);
     }
 
     [Fact]
